@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Shop asset holding the list of platform levels.
+/// </summary>
+[CreateAssetMenu(menuName = "Shop/PlatformLev")]
+public class PlatformLevel : ScriptableObject
+{
+    public PlatformLev[] platformLevs;
+}

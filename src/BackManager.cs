@@ -38,7 +38,7 @@ public class BackManager : MonoBehaviour
     /// </summary>
     void OnApplicationFocus(bool focus)
     {
-        if (!focus && UIManager.instance.UIScreens[(int)GameState.GAME].activeInHierarchy && ! BulletsHealth.instance.healthPanel.activeInHierarchy && !TutorialManager.instance.panel.activeInHierarchy && !PopupManager.instance.infoPopup.activeInHierarchy)
+        if (!focus && UIManager.instance.UIScreens[(int)GameState.InGame].activeInHierarchy && ! BulletsHealth.instance.healthPanel.activeInHierarchy && !TutorialManager.instance.panel.activeInHierarchy && !PopupManager.instance.infoPopup.activeInHierarchy)
         {
             // isPaused is forced to false first so the toggle in OnClickPause always ends in the
             // paused state.

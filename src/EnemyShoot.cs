@@ -155,3 +155,9 @@ public class EnemyShoot : MonoBehaviour {
 
     }
 }
+
+public enum EnemyShooterType
+{
+    plainEnemy,
+    paraEnemy
+}

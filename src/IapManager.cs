@@ -54,7 +54,7 @@ public class IapManager : MonoBehaviour
         }
 
         // The home button is shown only when the shop is opened from the menu.
-        if (UIManager.instance.gameState == GameState.MENU)
+        if (UIManager.instance.gameState == GameState.Menu)
         {
             homeButton.SetActive(true);
         }

@@ -18,3 +18,19 @@ public class Objectives : MonoBehaviour
 		
 	}
 }
+
+/// <summary>
+/// One level's targets; a target of 0 is not asked for.
+/// </summary>
+[System.Serializable]
+public class GameObjectives
+{
+	public int killParatroopers;
+	public int surviveForTime;
+	public int destroyHelicopters;
+	public int killUsingSpikes;
+	public int totalScore;
+	public int destroyBombs;
+	public int destroyPlanes;
+	public int destroyHelicarriers;
+}

@@ -247,3 +247,13 @@ public class ParaEnemy : MonoBehaviour
         StopAllCoroutines();
     }
 }
+
+public enum ParaEnemyType
+{
+    normal,
+    shield,
+    shooter,
+    lowAltitude,
+    machinegun,
+    ninjaLowAltitude
+}

@@ -8,3 +8,11 @@ public class PlatformLevel : ScriptableObject
 {
     public PlatformLev[] platformLevs;
 }
+
+[System.Serializable]
+public class PlatformLev
+{
+    public int level;
+    public int cost;
+    public int unlocksAt;
+}

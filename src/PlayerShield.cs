@@ -8,3 +8,11 @@ public class PlayerShield : ScriptableObject
 {
     public ShieldPowerUP[] shieldPowerUPs;
 }
+
+[System.Serializable]
+public class ShieldPowerUP
+{
+    public int unlocksAt;
+    public float time;
+    public int cost;
+}

@@ -26,3 +26,14 @@ public class StaticText : MonoBehaviour {
     }
 
 }
+
+/// <summary>
+/// Keys of the static labels, one for each case of Localization.GetString.
+/// </summary>
+public enum StaticTextKey {
+    level, highscore, coins, options, sound, rateUs, contactUs, tutorial, spikes, shield, time, score,
+    continu, reviveTankHealth, watchAd, skip, buy, upgrade, bonusCoins, firerate, health,
+    youDontHaveEnoughCoins, cancle, okay, noads, restorePurchases, watchAdForFreeCoins, inappPurchase,
+    milliSec, extraLife, tip, removeAllAds, restore, combo, tapToShoot, shootParafoxersBeforeTheyLand,
+    platformHeight, onlyNoAdsWillBeRestored, healthInGameTutorial, spikesInGameTutorial, shieldInGameTutorial
+}

@@ -154,3 +154,11 @@ public class UIManager : MonoBehaviour {
 
 
 }
+
+/// <summary>
+/// The game's state; each value is the index of its screen in UIManager.UIScreens.
+/// </summary>
+public enum GameState {
+    Menu = 0,
+    InGame = 2
+}

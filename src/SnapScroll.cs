@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The shop's tank carousel.
+/// </summary>
+public class SnapScroll : MonoBehaviour
+{
+}

@@ -329,7 +329,6 @@ public sealed class Scene
 
     void BuildMenu(Transform screen, MenuManager menu, SettingsManager settings, ShopManager shop, Purchaser purchaser, Localization loc)
     {
-        Labels(screen, StaticTextKey.tapToShoot);
         Btn(screen, menu.OnClickMenuPlay);
         Btn(screen, menu.OnClickLeaderboard);
         Btn(screen, settings.OnOpen);
@@ -385,9 +384,9 @@ public sealed class Scene
         spawn.waveText = Txt("EnemySpawn.waveText", screen);
         spawn.waveAnim = Anim(spawn.waveText.gameObject);
 
-        var lower = Go("InGameButtons.lowerPanel", screen).transform;
-        inButtons.lowerPanel = lower.gameObject;
+        inButtons.lowerPanel = Go("InGameButtons.lowerPanel", screen);
         inButtons.upperPanel = Go("InGameButtons.upperPanel", screen);
+        var lower = Go("Stats", screen).transform;
         tank.bulletsRemainingText = Txt("TankManager.bulletsRemainingText", lower);
         tank.bulletsFillImage = Img("TankManager.bulletsFillImage", lower);
         tank.healthText = Txt("TankManager.healthText", lower);
@@ -658,9 +657,9 @@ public sealed class Scene
         void Pool(GameObject prefab, int size) =>
             pooler.pools.Add(new ObjectsPooler.Pool { tag = prefab.name, prefab = prefab, size = size });
 
-        // Player bullets: a wide box, so a shot straight up meets what falls over the tank.
+        // Player bullets fly straight up, through what falls from the spawn region.
         var bullet = Prefab("Bullet", "Bullet");
-        Box(bullet, 16, 3, true);
+        Box(bullet, 8, 3, true);
         var b = bullet.AddComponent<Bullet>();
         b.rb = bullet.AddComponent<Rigidbody>();
         b.speed = 60;
@@ -688,8 +687,9 @@ public sealed class Scene
         var mover = heli.AddComponent<EnemyMover>();
         mover.speed = 10;
         mover.onTime = 12;
-        heli.AddComponent<ParaSpawner>();
-        heli.AddComponent<CrateSpawner>();
+        // Helicopters drop as they enter the spawn region, right over the tank's line of fire.
+        heli.AddComponent<ParaSpawner>().maxSpawnTime = 0.1f;
+        heli.AddComponent<CrateSpawner>().maxSpawnTime = 0.1f;
         heli.AddComponent<DestroyNotInGame>();
         Pool(heli, 8);
 
@@ -744,10 +744,10 @@ public sealed class Scene
             // The root's box is the parachute; the body is a child box tagged ParaEnemy.
             var para = Prefab(name, "Parashute");
             var pe = para.AddComponent<ParaEnemy>();
-            pe.col = Box(para, 5, 3, false, 4);
+            pe.col = Box(para, 8, 3, false, 4);
             var body = Go("body", para.transform);
             body.tag = "ParaEnemy";
-            Box(body, 3, 4, false);
+            Box(body, 8, 4, false);
             pe.animator = Anim(body);
             pe.parashute = Go("parashute", para.transform, false, 0, 4);
             pe.ragdoll = ragdoll;
@@ -778,7 +778,7 @@ public sealed class Scene
         var cp = crate.AddComponent<CratePara>();
         var crateBody = Go("crate", crate.transform);
         crateBody.tag = "Crate";
-        cp.col = new Collider[] { Box(crate, 5, 3, false, 4), Box(crateBody, 3, 3, false) };
+        cp.col = new Collider[] { Box(crate, 8, 3, false, 4), Box(crateBody, 8, 3, false) };
         cp.parachute = Go("parachute", crate.transform, false, 0, 4);
         cp.paraCenter = Go("paraCenter", crate.transform, true, 0, 4);
         cp.crateImage = crateBody.AddComponent<SpriteRenderer>();

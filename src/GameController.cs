@@ -304,6 +304,7 @@ public class GameController : MonoBehaviour
             score += perCombo * bulletsHitStreak;
             StartCoroutine (DisplayScorePlusText (perCombo * bulletsHitStreak));
             bulletsHitStreak = 0;
+            UpdateText ();
         }
     }
 

@@ -298,7 +298,7 @@ public class GameOver : MonoBehaviour
                         buyBtnPopupString = Localization.previousUpgradeTierNotBoughtBuyItFirstFromShop;
                     }
                     buyButton.SetActive (true);
-                    BuyButton (ShopManager.instance.playerTanks[i].playerTankInfo.upgradeCost[j], Localization.upgrade, 0);
+                    BuyButton (ShopManager.instance.playerTanks[i].playerTankInfo.upgradeCost[j], Localization.upgrade, i);
                     buyButtonInfo = "TankUpgrade";
                     shopBell.SetActive (true);
                 }
@@ -356,9 +356,6 @@ public class GameOver : MonoBehaviour
             mainTitleText.text = Localization.gameCompleted;
             gameCompletedInfoText.text = Localization.gameCompleteInfo;
         }
-        // The buy button ends up hidden whatever the blocks above turned on; only the cost text
-        // and shop bell stay visible.
-        buyButton.SetActive (false);
     }
 
     public void BuyButton (int cost, string buyString, int i)
@@ -392,6 +389,7 @@ public class GameOver : MonoBehaviour
                     ShopManager.instance.OnClickTankUnlock ();
                     break;
                 case "TankUpgrade":
+                    ShopManager.instance.index = index;
                     ShopManager.instance.OnClickTankUpgrade ();
                     break;
                 case "Platform":

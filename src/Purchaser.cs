@@ -267,7 +267,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
 
         else if (String.Equals(args.purchasedProduct.definition.id, kProductIDNonConsumable, StringComparison.Ordinal))
-        {          
+        {
+            SaveManager.Instance.state.removeAds = true;
+
+            SaveManager.Instance.UpdateState();
         }
         
         // Or ... an unknown product has been purchased by this user.

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -52,6 +53,28 @@ public sealed class Play : IDisposable
             Do("click GameController.OnClickSkipPlay");
         return Show();
     }
+
+    /// <summary>Raises the level with the game's own key I.</summary>
+    public void Levels(int n)
+    {
+        for (int i = 0; i < n; i++)
+            Do("key I");
+    }
+
+    /// <summary>Runs the command (default: half a second) until the condition holds.</summary>
+    public bool Until(Func<bool> condition, float seconds = 90, string command = "wait 0.5")
+    {
+        for (float t = 0; t < seconds && !condition(); t += 0.25f)
+            Do(command);
+        return condition();
+    }
+
+    /// <summary>Active objects made at run time whose name starts so.</summary>
+    public static int Count(string name) =>
+        StandIn.SceneObjects.Count(g => g.activeInHierarchy && StandIn.IsRuntime(g) && g.name.StartsWith(name));
+
+    public static T Find<T>() where T : Component =>
+        StandIn.SceneObjects.Select(g => g.GetComponent<T>()).First(c => c != null);
 
     public void Dispose()
     {

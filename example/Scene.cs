@@ -635,6 +635,8 @@ public sealed class Scene
         }).ToArray();
         tank.maxShieldCount = 5;
         tank.maxSpikeCount = 5;
+        // A crate's health gift is what the crate shows.
+        tank.health = 10;
 
         game.player = Go("GameController.player", world, true, 0, 8);
         game.standPoint = Go("GameController.standPoint", world, true, -12, 2);
@@ -790,26 +792,29 @@ public sealed class Scene
         crate.AddComponent<DestroyNotInGame>();
         Pool(crate, 3);
 
-        // Five tanks: health, gun, and the explosion whose debris sweeps the ground around it.
+        // Five tanks: the tank with its health and gun, beside the wreck and explosion it leaves;
+        // the wreck's debris sweeps the ground around it.
         tank.tankPrefab = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
-            var t = Prefab("Tank" + i, "Player");
-            Box(t, 8, 6, true);
-            var sh = t.AddComponent<Shoot>();
-            sh.turretEnd = Go("turretEnd", t.transform, true, 0, 3);
-            sh.shotEffect = Go("shotEffect", t.transform, false);
-            sh.anim = Anim(Go("turret", t.transform));
-            var th = t.AddComponent<TankHealth>();
+            var t = Prefab("Tank" + i);
+            var body = Go("tank", t.transform);
+            body.tag = "Player";
+            Box(body, 8, 6, true);
+            var sh = body.AddComponent<Shoot>();
+            sh.turretEnd = Go("turretEnd", body.transform, true, 0, 3);
+            sh.shotEffect = Go("shotEffect", body.transform, false);
+            sh.anim = Anim(Go("turret", body.transform));
+            var th = body.AddComponent<TankHealth>();
             th.components = new Behaviour[] { sh };
-            var te = t.AddComponent<TankExplosion>();
+            var te = body.AddComponent<TankExplosion>();
             te.tankExploded = Go("tankExploded", t.transform, false);
             te.effector2D = te.tankExploded.AddComponent<PointEffector2D>();
             var debris = Go("debris", te.tankExploded.transform, true, 0, -3);
             debris.AddComponent<BoxCollider2D>().size = new Vector2(60, 8);
             debris.AddComponent<TankExplodedParts>();
             te.explosion = Go("explosion", t.transform, false);
-            te.bunny = Go("bunny", t.transform);
+            te.bunny = Go("bunny", body.transform);
             te.bunnyRagdoll = Ragdoll("BunnyRagdoll");
             te.minForce = 500;
             te.maxForce = 1000;

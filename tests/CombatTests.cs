@@ -1,0 +1,143 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CombatTests
+{
+    static bool Panel(string name) => StandIn.SceneObjects.Any(g => g.name == name && g.activeInHierarchy);
+
+    /// <summary>A round at level 11, played until a bomb has emptied the tank's health.</summary>
+    static Play AtZeroHealth()
+    {
+        var play = new Play();
+        play.Levels(10);
+        play.StartRound();
+        Assert.True(play.Until(() => Panel("HealthPanel"), 120));
+        return play;
+    }
+
+    [Fact]
+    public void J09_enemy_fire_empties_health_and_coins_revive_the_tank()
+    {
+        using var play = AtZeroHealth();
+        play.Do("key C");
+        var panel = play.Show();
+        Assert.Contains("TankManager.healthText: 0", panel);
+        Assert.Contains("TankManager.hitEffect: red flash", panel);
+        Assert.Contains("BulletsHealth.OnClickQuit", panel);
+        Assert.Matches("BulletsHealth.timerText: [1-5]", panel);
+        Assert.Equal(0, Time.timeScale);
+        var revived = play.Do("click BulletsHealth.OnClickCoinsRevive", "show");
+        Assert.DoesNotContain("HealthPanel", revived);
+        Assert.Contains("TankManager.healthText: 50", revived);
+        Assert.Equal(900, play.State.coins);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(TankHealth.instance.isDead);
+    }
+
+    [Fact]
+    public void The_revive_countdown_ends_the_game_and_quit_does_at_once()
+    {
+        using (var play = AtZeroHealth())
+        {
+            Assert.True(play.Until(() => TankHealth.instance.isDead, 6, "wait 0.5"));
+            Assert.StartsWith("screen: gameover", play.Show());
+        }
+        using (var play = AtZeroHealth())
+        {
+            Assert.StartsWith("screen: gameover", play.Do("click BulletsHealth.OnClickQuit", "show"));
+            Assert.True(TankHealth.instance.isDead);
+        }
+    }
+
+    [Fact]
+    public void Too_few_coins_to_revive_opens_the_coins_popup_and_stops_the_countdown()
+    {
+        using var play = AtZeroHealth();
+        var popup = play.Do("click BulletsHealth.OnClickCoinsRevive", "wait 6", "show");
+        Assert.Contains("CoinsPopup", popup);
+        Assert.False(TankHealth.instance.isDead);
+        Assert.Equal(0, play.State.coins);
+    }
+
+    [Fact]
+    public void The_health_button_opens_the_panel_by_choice_and_back_resumes()
+    {
+        using var play = new Play();
+        play.Levels(4);
+        play.StartRound();
+        var panel = play.Do("click BulletsHealth.OnClickHealth", "show");
+        Assert.Contains("BulletsHealth.healthInfoText: Regain health", panel);
+        Assert.Contains("BulletsHealth.OnClickClose", panel);
+        Assert.Equal(0, Time.timeScale);
+        Assert.DoesNotContain("HealthPanel", play.Do("click BulletsHealth.OnClickClose", "show"));
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void J10_spikes_kill_the_stack_and_the_shield_blocks_fire()
+    {
+        using var play = new Play();
+        play.Levels(8);
+        play.State.health = 1000;
+        play.StartRound();
+        Assert.True(play.Until(() => GameController.instance.standingEnemyNo > 0, 120));
+        Assert.True(play.State.spikesTutorial);
+        int stacked = GameController.instance.standingEnemyNo;
+        var spiked = play.Do("click TankManager.OnSpikes", "show");
+        Assert.DoesNotContain("StandingParaEnemy", spiked);
+        Assert.Equal(stacked, GameController.instance.paraEnemyUsingSpikes);
+        Assert.Contains("TankManager.spikesCountText: 4", spiked);
+        Assert.Equal(4, play.State.spikesCount);
+
+        float health = TankHealth.instance.currentHealth;
+        var shielded = play.Do("click TankManager.OnShield", "show");
+        Assert.Contains("TankManager.shieldCountText: 4", shielded);
+        Assert.True(TankManager.instance.shields[0].activeSelf);
+        TankHealth.instance.TakeDamage(10);
+        Assert.Equal(health, TankHealth.instance.currentHealth);
+        Assert.True(play.Until(() => !TankManager.instance.isShielded, 15));
+        Assert.False(TankManager.instance.shields[0].activeSelf);
+    }
+
+    [Fact]
+    public void The_first_enemy_shot_shows_the_health_tip_in_slow_motion_then_the_shield_tip()
+    {
+        using var play = new Play();
+        play.Levels(8);
+        play.StartRound();
+        Assert.True(play.Until(() => play.State.healthTutorial, 60, "wait 0.1"));
+        var tip = play.Do("wait 0.1", "show");
+        Assert.Contains("time scale: 0.1", tip);
+        Assert.Contains("StaticText(healthInGameTutorial): You Lose when Tank Health reaches Zero", tip);
+        Assert.True(play.Until(() => play.State.shieldTutorial, 8, "wait 0.5"));
+        Assert.Contains("Use Shield to Protect Tank", play.Do("wait 0.1", "show"));
+        var after = play.Do("wait 5", "show");
+        Assert.DoesNotContain("TutorialPopup", after);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void A_crate_shot_down_gives_a_gift()
+    {
+        using var play = new Play();
+        play.Levels(4);
+        play.StartRound();
+        TankHealth.instance.currentHealth = 20;
+        var crate = ObjectsPooler.instance.InstantiatePooledObject("Crate", new Vector3(0, 40, 0), Quaternion.identity);
+        Assert.True(play.Until(() => crate.GetComponent<CratePara>().isCrateShot || crate.GetComponent<CratePara>().isParashuteShot, 20, "tap"));
+        Assert.True(play.Until(() => TankHealth.instance.currentHealth == 30, 20, "wait 0.1"));
+    }
+
+    [Fact]
+    public void The_tank_explosion_hits_landed_troopers()
+    {
+        using var play = new Play();
+        play.StartRound();
+        Assert.True(play.Until(() => Play.Count("LandedParaEnemy") > 0, 60, "wait 0.1"));
+        TankHealth.instance.OnDead();
+        var after = play.Do("wait 0.1", "show");
+        Assert.Equal(0, Play.Count("LandedParaEnemy"));
+        Assert.Contains("tankExplosionSound", after);
+    }
+}

@@ -159,7 +159,7 @@ public sealed class Scene
         var back = Add<BackManager>("BackManager", null);
         var pooler = Add<ObjectsPooler>("ObjectsPooler", null);
         // The round's managers sit on the in-game object that the screens switch on and off.
-        var gm = Go("GameManager", null);
+        var gm = Go("UIManager.inGameObjects[0]", null);
         var game = gm.AddComponent<GameController>();
         var pause = gm.AddComponent<PauseManager>();
         var spawn = gm.AddComponent<EnemySpawn>();
@@ -193,11 +193,11 @@ public sealed class Scene
         settings.audioMixer = ScriptableObject.CreateInstance<AudioMixer>();
 
         // ---- top of the screen, shared by menu, pregame and game over
-        var topBar = Go("TopBar", canvas);
+        var topBar = Go("UIManager.menuObjects[0]", canvas);
         Labels(topBar.transform, StaticTextKey.level, StaticTextKey.coins);
         values.playerLevelText = Txt("SetPlayerValues.playerLevelText", topBar.transform);
         values.coinsText = Txt("SetPlayerValues.coinsText", topBar.transform);
-        var topExtras = Go("TopExtras", canvas);
+        var topExtras = Go("UIManager.topUIExtras[0]", canvas);
         values.topuiHighScoreText = Txt("SetPlayerValues.topuiHighScoreText", topExtras.transform);
         Btn(topBar.transform, iap.OnOpen);
         UI.menuObjects = new[] { topBar };
@@ -217,11 +217,11 @@ public sealed class Scene
         background.elevation3Sprites = Sprs("elevation3", 5);
 
         // ---- screens
-        var menuScreen = Go("MenuScreen", canvas);
-        var pregameScreen = Screen("PregameScreen");
-        var inGameScreen = Screen("InGameScreen");
-        var pauseScreen = Screen("PauseScreen");
-        var overScreen = Screen("GameOverScreen");
+        var menuScreen = Go("UIManager.UIScreens[0]", canvas);
+        var pregameScreen = Screen("UIManager.UIScreens[1]");
+        var inGameScreen = Screen("UIManager.UIScreens[2]");
+        var pauseScreen = Screen("UIManager.UIScreens[3]");
+        var overScreen = Screen("UIManager.UIScreens[4]");
         UI.UIScreens = new[] { menuScreen, pregameScreen, inGameScreen, pauseScreen, overScreen };
 
         BuildMenu(menuScreen.transform, menu, settings, shop, purchaser, loc);
@@ -231,7 +231,7 @@ public sealed class Scene
         BuildGameOver(overScreen.transform, over, game, inObj, values);
 
         // ---- panels over the screens
-        var healthPanel = Panel("HealthPanel", canvas);
+        var healthPanel = Panel("BulletsHealth.healthPanel", canvas);
         health.healthPanel = healthPanel;
         Labels(healthPanel.transform, StaticTextKey.extraLife, StaticTextKey.watchAd);
         health.healthInfoText = Txt("BulletsHealth.healthInfoText", healthPanel.transform);
@@ -243,7 +243,7 @@ public sealed class Scene
         health.backButton = healthBack.gameObject;
         health.quitButton = healthQuit.gameObject;
 
-        var settingsPanel = Panel("SettingsPanel", canvas);
+        var settingsPanel = Panel("SettingsManager.panel", canvas);
         settings.panel = settingsPanel;
         Labels(settingsPanel.transform, StaticTextKey.options, StaticTextKey.sound, StaticTextKey.tutorial, StaticTextKey.rateUs, StaticTextKey.contactUs);
         settings.soundBtnImg = Img("SettingsManager.soundBtnImg", settingsPanel.transform);
@@ -257,7 +257,7 @@ public sealed class Scene
         var shopClose = BuildShop(shop);
         var iapClose = BuildIap(iap, purchaser, ads);
 
-        var tutorialPanel = Panel("TutorialPanel", canvas);
+        var tutorialPanel = Panel("TutorialManager.panel", canvas);
         tutorial.panel = tutorialPanel;
         tutorial.optionsPanel = settingsPanel;
         tutorial.panelImage = Img("TutorialManager.panelImage", tutorialPanel.transform);
@@ -272,16 +272,16 @@ public sealed class Scene
             Btn(tutorialPanel.transform, tutorial.OnClickPrev).gameObject, Btn(tutorialPanel.transform, tutorial.OnClickNext).gameObject, tutorialClose.gameObject };
 
         // Popups lie above everything else.
-        var coinsPopup = Panel("CoinsPopup", canvas);
+        var coinsPopup = Panel("PopupManager.coinsPopup", canvas);
         popup.coinsPopup = coinsPopup;
         Labels(coinsPopup.transform, StaticTextKey.youDontHaveEnoughCoins);
         Btn(coinsPopup.transform, popup.OnClickBuyCoins);
         var coinsCancel = Btn(coinsPopup.transform, popup.ClosePopUp);
-        var buyPopup = Panel("GameOverBuyPopup", canvas);
+        var buyPopup = Panel("PopupManager.gameoverBuyBtnPopup", canvas);
         popup.gameoverBuyBtnPopup = buyPopup;
         popup.buyBtnText = Txt("PopupManager.buyBtnText", buyPopup.transform);
         var buyPopupOk = Btn(buyPopup.transform, popup.ClosePopUp);
-        var info = Panel("InfoPopup", canvas);
+        var info = Panel("PopupManager.infoPopup", canvas);
         popup.infoPopup = info;
         popup.infoText = Txt("PopupManager.infoText", info.transform);
         var infoOk = Btn(info.transform, popup.ClosePopUp);
@@ -291,7 +291,7 @@ public sealed class Scene
         iap.popup = info;
         iap.popupOkBtn = infoOk.gameObject;
         iap.popupText = popup.infoText;
-        popup.tutorialPopup = Panel("TutorialPopup", canvas);
+        popup.tutorialPopup = Panel("PopupManager.tutorialPopup", canvas);
 
         // The back key presses the first visible one of these.
         back.backButtons = new[] { infoOk, coinsCancel, buyPopupOk, iapClose, settingsClose, tutorialClose, skip, play, shopClose,
@@ -500,7 +500,7 @@ public sealed class Scene
 
     Button BuildShop(ShopManager shop)
     {
-        var panel = Panel("ShopPanel", canvas);
+        var panel = Panel("ShopManager.panel", canvas);
         shop.panel = panel;
         var p = panel.transform;
         shop.snapScrollTank = Add<SnapScroll>("ShopManager.snapScrollTank", p);
@@ -561,7 +561,7 @@ public sealed class Scene
 
     Button BuildIap(IapManager iap, Purchaser purchaser, AdManager ads)
     {
-        var panel = Panel("CoinShopPanel", canvas);
+        var panel = Panel("IapManager.panel", canvas);
         iap.panel = panel;
         var p = panel.transform;
         Labels(p, StaticTextKey.inappPurchase);
@@ -743,13 +743,13 @@ public sealed class Scene
             ge.enemyType = i + 1;
             landed.AddComponent<DestroyNotInGame2>();
 
-            // The root's box is the parachute; the body is a child box tagged ParaEnemy.
+            // The root's box is the parachute, wider than the body: a child box tagged ParaEnemy.
             var para = Prefab(name, "Parashute");
             var pe = para.AddComponent<ParaEnemy>();
-            pe.col = Box(para, 8, 3, false, 4);
+            pe.col = Box(para, 12, 3, false, 4);
             var body = Go("body", para.transform);
             body.tag = "ParaEnemy";
-            Box(body, 8, 4, false);
+            Box(body, 6, 4, false);
             pe.animator = Anim(body);
             pe.parashute = Go("parashute", para.transform, false, 0, 4);
             pe.ragdoll = ragdoll;
@@ -780,7 +780,7 @@ public sealed class Scene
         var cp = crate.AddComponent<CratePara>();
         var crateBody = Go("crate", crate.transform);
         crateBody.tag = "Crate";
-        cp.col = new Collider[] { Box(crate, 8, 3, false, 4), Box(crateBody, 8, 3, false) };
+        cp.col = new Collider[] { Box(crate, 12, 3, false, 4), Box(crateBody, 6, 3, false) };
         cp.parachute = Go("parachute", crate.transform, false, 0, 4);
         cp.paraCenter = Go("paraCenter", crate.transform, true, 0, 4);
         cp.crateImage = crateBody.AddComponent<SpriteRenderer>();

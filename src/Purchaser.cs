@@ -267,7 +267,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 
 
         else if (String.Equals(args.purchasedProduct.definition.id, kProductIDNonConsumable, StringComparison.Ordinal))
-        {
+        {          
             SaveManager.Instance.state.removeAds = true;
 
             SaveManager.Instance.UpdateState();

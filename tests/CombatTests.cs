@@ -12,7 +12,7 @@ public class CombatTests
         var play = new Play();
         play.Levels(10);
         play.StartRound();
-        Assert.True(play.Until(() => Panel("HealthPanel"), 120));
+        Assert.True(play.Until(() => Panel("BulletsHealth.healthPanel"), 120));
         return play;
     }
 
@@ -28,7 +28,7 @@ public class CombatTests
         Assert.Matches("BulletsHealth.timerText: [1-5]", panel);
         Assert.Equal(0, Time.timeScale);
         var revived = play.Do("click BulletsHealth.OnClickCoinsRevive", "show");
-        Assert.DoesNotContain("HealthPanel", revived);
+        Assert.DoesNotContain("BulletsHealth.healthPanel", revived);
         Assert.Contains("TankManager.healthText: 50", revived);
         Assert.Equal(900, play.State.coins);
         Assert.Equal(1, Time.timeScale);
@@ -55,7 +55,7 @@ public class CombatTests
     {
         using var play = AtZeroHealth();
         var popup = play.Do("click BulletsHealth.OnClickCoinsRevive", "wait 6", "show");
-        Assert.Contains("CoinsPopup", popup);
+        Assert.Contains("PopupManager.coinsPopup", popup);
         Assert.False(TankHealth.instance.isDead);
         Assert.Equal(0, play.State.coins);
     }
@@ -70,7 +70,7 @@ public class CombatTests
         Assert.Contains("BulletsHealth.healthInfoText: Regain health", panel);
         Assert.Contains("BulletsHealth.OnClickClose", panel);
         Assert.Equal(0, Time.timeScale);
-        Assert.DoesNotContain("HealthPanel", play.Do("click BulletsHealth.OnClickClose", "show"));
+        Assert.DoesNotContain("BulletsHealth.healthPanel", play.Do("click BulletsHealth.OnClickClose", "show"));
         Assert.Equal(1, Time.timeScale);
     }
 
@@ -113,7 +113,7 @@ public class CombatTests
         Assert.True(play.Until(() => play.State.shieldTutorial, 8, "wait 0.5"));
         Assert.Contains("Use Shield to Protect Tank", play.Do("wait 0.1", "show"));
         var after = play.Do("wait 5", "show");
-        Assert.DoesNotContain("TutorialPopup", after);
+        Assert.DoesNotContain("PopupManager.tutorialPopup", after);
         Assert.Equal(1, Time.timeScale);
     }
 

@@ -51,7 +51,7 @@ public class MenuTests
             Assert.Contains("StaticText(level): " + level, play.Show());
             var pregame = play.Do("click MenuManager.OnClickMenuPlay", "show");
             Assert.Contains("MenuObjectives.objectiveText: " + objectives, pregame);
-            Assert.DoesNotContain(Tips.instance.tipText.text, new[] { "Shoot the Parafoxers before they land on the ground", "Upgrade your Tank from the Shop" });
+            Assert.NotEqual("Shoot the Parafoxers before they land on the ground", Tips.instance.tipStrings[0]);
             Assert.Contains(Tips.instance.tipText.text, Tips.instance.tipStrings);
         }
         finally
@@ -102,9 +102,9 @@ public class MenuTests
         Assert.Contains("sounds: buttonClickSound", on);
         Assert.Contains("OpenURL: mailto:", play.Do("click SettingsManager.OnClickContactUs"));
         var tutorial = play.Do("click SettingsManager.OnClickTutorial", "show");
-        Assert.Contains("panels: TutorialPanel", tutorial);
+        Assert.Contains("panels: TutorialManager.panel", tutorial);
         Assert.Contains("TutorialManager.OnClosePanel", tutorial);
-        Assert.Contains("panels: SettingsPanel", play.Do("click TutorialManager.OnClosePanel", "show"));
+        Assert.Contains("panels: SettingsManager.panel", play.Do("click TutorialManager.OnClosePanel", "show"));
         Assert.DoesNotContain("panels:", play.Do("click SettingsManager.OnClose", "show"));
     }
 

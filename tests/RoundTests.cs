@@ -51,7 +51,7 @@ public class RoundTests
         Assert.DoesNotContain("TutorialManager.OnClickNext", page4);
         Assert.Contains("TutorialManager.pgNumText: 3/4", play.Do("click TutorialManager.OnClickPrev", "show"));
         var running = play.Do("click GameController.OnClickSkipPlay", "wait 2", "show");
-        Assert.DoesNotContain("TutorialPanel", running);
+        Assert.DoesNotContain("TutorialManager.panel", running);
         Assert.DoesNotContain("time scale", running);
         Assert.Contains("GameController.timerText: TIME 00:02", running);
     }
@@ -151,7 +151,7 @@ public class RoundTests
     {
         using var play = new Play();
         play.Do("click SettingsManager.OnOpen", "click SettingsManager.OnClickTutorial", "key Escape");
-        Assert.Contains("panels: SettingsPanel", play.Show());
+        Assert.Contains("panels: SettingsManager.panel", play.Show());
         play.Do("key Escape");
         Assert.DoesNotContain("panels:", play.Show());
         play.Do("click ShopManager.OnOpen", "key Escape");

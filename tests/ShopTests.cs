@@ -20,11 +20,11 @@ public class ShopTests
         Assert.Equal(1, play.State.tankUpgradeLev[0]);
         Assert.Equal(0, play.State.coins);
         var poor = play.Do("click ShopManager.OnClickTankUpgrade", "show");
-        Assert.Contains("CoinsPopup", poor);
+        Assert.Contains("PopupManager.coinsPopup", poor);
         Assert.Equal(1, play.State.tankUpgradeLev[0]);
         Assert.Equal(0, play.State.coins);
         Assert.StartsWith("screen: menu", play.Do("click PopupManager.ClosePopUp", "click ShopManager.OnClose", "show"));
-        Assert.DoesNotContain("ShopPanel", play.Show());
+        Assert.DoesNotContain("ShopManager.panel", play.Show());
     }
 
     [Fact]
@@ -70,7 +70,7 @@ public class ShopTests
         var shop = play.Do("click IapManager.OnOpen", "show");
         Assert.Contains("IapManager.pack3CoinsText: 10000", shop);
         Assert.Contains("IapManager.noadsPriceText: $2.99", shop);
-        Assert.DoesNotContain("InfoPopup", shop);
+        Assert.DoesNotContain("PopupManager.infoPopup", shop);
         play.Do("click Purchaser.BuyConsumablePack2");
         Assert.Equal(2500, play.State.coins);
         play.Do("click Purchaser.BuyNonConsumable", "click IapManager.OnClose");
@@ -87,8 +87,8 @@ public class ShopTests
         play.Levels(3);
         play.Do("click ShopManager.OnOpen", "click ShopManager.SetTankValues(1)", "click ShopManager.OnClickTankUnlock");
         var shop = play.Do("click PopupManager.OnClickBuyCoins", "show");
-        Assert.Contains("CoinShopPanel", shop);
-        Assert.DoesNotContain("CoinsPopup", shop);
+        Assert.Contains("IapManager.panel", shop);
+        Assert.DoesNotContain("PopupManager.coinsPopup", shop);
     }
 
     [Fact]

@@ -6,20 +6,10 @@ public class CombatTests
 {
     static bool Panel(string name) => StandIn.SceneObjects.Any(g => g.name == name && g.activeInHierarchy);
 
-    /// <summary>A round at level 11, played until a bomb has emptied the tank's health.</summary>
-    static Play AtZeroHealth()
-    {
-        var play = new Play();
-        play.Levels(10);
-        play.StartRound();
-        Assert.True(play.Until(() => Panel("BulletsHealth.healthPanel"), 120));
-        return play;
-    }
-
     [Fact]
     public void J09_enemy_fire_empties_health_and_coins_revive_the_tank()
     {
-        using var play = AtZeroHealth();
+        using var play = Play.AtZeroHealth();
         play.Do("key C");
         var panel = play.Show();
         Assert.Contains("TankManager.healthText: 0", panel);
@@ -38,12 +28,12 @@ public class CombatTests
     [Fact]
     public void The_revive_countdown_ends_the_game_and_quit_does_at_once()
     {
-        using (var play = AtZeroHealth())
+        using (var play = Play.AtZeroHealth())
         {
             Assert.True(play.Until(() => TankHealth.instance.isDead, 6, "wait 0.5"));
             Assert.StartsWith("screen: gameover", play.Show());
         }
-        using (var play = AtZeroHealth())
+        using (var play = Play.AtZeroHealth())
         {
             Assert.StartsWith("screen: gameover", play.Do("click BulletsHealth.OnClickQuit", "show"));
             Assert.True(TankHealth.instance.isDead);
@@ -53,7 +43,7 @@ public class CombatTests
     [Fact]
     public void Too_few_coins_to_revive_opens_the_coins_popup_and_stops_the_countdown()
     {
-        using var play = AtZeroHealth();
+        using var play = Play.AtZeroHealth();
         var popup = play.Do("click BulletsHealth.OnClickCoinsRevive", "wait 6", "show");
         Assert.Contains("PopupManager.coinsPopup", popup);
         Assert.False(TankHealth.instance.isDead);
@@ -82,10 +72,10 @@ public class CombatTests
         play.State.health = 1000;
         play.StartRound();
         Assert.True(play.Until(() => GameController.instance.standingEnemyNo > 0, 120));
-        Assert.True(play.State.spikesTutorial);
         int stacked = GameController.instance.standingEnemyNo;
+        var stack = GameController.instance.standingEnemiesParent.Cast<Transform>().ToList();
         var spiked = play.Do("click TankManager.OnSpikes", "show");
-        Assert.DoesNotContain("StandingParaEnemy", spiked);
+        Assert.All(stack, enemy => Assert.True(enemy == null));
         Assert.Equal(stacked, GameController.instance.paraEnemyUsingSpikes);
         Assert.Contains("TankManager.spikesCountText: 4", spiked);
         Assert.Equal(4, play.State.spikesCount);
@@ -101,20 +91,25 @@ public class CombatTests
     }
 
     [Fact]
-    public void The_first_enemy_shot_shows_the_health_tip_in_slow_motion_then_the_shield_tip()
+    public void In_game_tips_health_at_the_first_shot_then_shield_then_spikes_at_the_stack()
     {
         using var play = new Play();
         play.Levels(8);
+        play.State.health = 1000;
+        play.State.platformLevel = 2;
+        SaveManager.Instance.UpdateState();
         play.StartRound();
-        Assert.True(play.Until(() => play.State.healthTutorial, 60, "wait 0.1"));
+        ObjectsPooler.instance.InstantiatePooledObject("ParaEnemyShooter", new Vector3(0, 50, 0), Quaternion.identity);
+        Assert.True(play.Until(() => play.State.healthTutorial, 10, "wait 0.1"));
         var tip = play.Do("wait 0.1", "show");
         Assert.Contains("time scale: 0.1", tip);
         Assert.Contains("StaticText(healthInGameTutorial): You Lose when Tank Health reaches Zero", tip);
         Assert.True(play.Until(() => play.State.shieldTutorial, 8, "wait 0.5"));
         Assert.Contains("Use Shield to Protect Tank", play.Do("wait 0.1", "show"));
-        var after = play.Do("wait 5", "show");
-        Assert.DoesNotContain("PopupManager.tutorialPopup", after);
-        Assert.Equal(1, Time.timeScale);
+        Assert.True(play.Until(() => Time.timeScale == 1, 6));
+        Assert.False(GameController.instance.standingEnemyNo > 0 && !play.State.spikesTutorial);
+        Assert.True(play.Until(() => play.State.spikesTutorial, 90, "wait 0.1"));
+        Assert.True(GameController.instance.standingEnemyNo > 0);
     }
 
     [Fact]

@@ -28,8 +28,8 @@ public sealed class Play : IDisposable
         // The store's controller is kept in a static field across scenes, as in a running app.
         foreach (var f in new[] { "m_StoreController", "m_StoreExtensionProvider" })
             typeof(Purchaser).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Player = new Player(output);
         UnityEngine.Random.InitState(7);
+        Player = new Player(output);
     }
 
     public string Do(params string[] commands)
@@ -52,6 +52,21 @@ public sealed class Play : IDisposable
         if (State.playerLevel == 1)
             Do("click GameController.OnClickSkipPlay");
         return Show();
+    }
+
+    /// <summary>
+    /// A round at level 11 where a plane comes at once rather than after its random delay and
+    /// roll; its bomb empties the tank's health.
+    /// </summary>
+    public static Play AtZeroHealth()
+    {
+        var play = new Play();
+        play.Levels(10);
+        play.StartRound();
+        EnemySpawn.instance.planeSpawnPercent = 99;
+        EnemySpawn.instance.planeSpawned = false;
+        Xunit.Assert.True(play.Until(() => TankHealth.instance.currentHealth <= 0, 30));
+        return play;
     }
 
     /// <summary>Raises the level with the game's own key I.</summary>

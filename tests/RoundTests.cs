@@ -83,15 +83,19 @@ public class RoundTests
         Assert.True(play.Until(() => EnemySpawn.instance.waveNumber == 2, 120, "wait 1"));
     }
 
-    [Fact]
-    public void Planes_from_level_11_drop_bombs_at_the_tank()
+    [Theory]
+    [InlineData(10, false)]
+    [InlineData(11, true)]
+    public void Planes_come_from_level_11(int level, bool planes)
     {
         using var play = new Play();
-        play.Levels(10);
+        play.Levels(level - 1);
         play.StartRound();
-        Assert.True(play.Until(() => Play.Count("EnemyPlaneBullet") > 0, 90));
-        Assert.Contains("EnemyPlane ", play.Show());
-        Assert.True(play.Until(() => TankHealth.instance.currentHealth < 50, 10, "wait 0.1"));
+        // Past the plane's random delay, with a roll that always picks it where it may come.
+        EnemySpawn.instance.planeSpawnPercent = 99;
+        EnemySpawn.instance.planeSpawned = false;
+        play.Do("wait 12");
+        Assert.Equal(planes, StandIn.SceneObjects.Any(g => g.name.StartsWith("EnemyPlane(") && g.activeInHierarchy));
     }
 
     [Fact]

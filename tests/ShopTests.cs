@@ -107,10 +107,7 @@ public class ShopTests
     [Fact]
     public void Reviving_with_an_ad_restores_health_and_resumes_after_the_popup()
     {
-        using var play = new Play();
-        play.Levels(10);
-        play.StartRound();
-        Assert.True(play.Until(() => TankHealth.instance.currentHealth <= 0, 120));
+        using var play = Play.AtZeroHealth();
         var revived = play.Do("click BulletsHealth.OnClickAdHealth", "show");
         Assert.Contains("PopupManager.infoText: Your Tank Health is revived!", revived);
         Assert.Contains("TankManager.healthText: 50", revived);

@@ -100,13 +100,17 @@ public class CombatTests
         SaveManager.Instance.UpdateState();
         play.StartRound();
         ObjectsPooler.instance.InstantiatePooledObject("ParaEnemyShooter", new Vector3(0, 50, 0), Quaternion.identity);
+        var healthButton = InGameTutorialManager.instance.healthPulsator.transform;
+        var scale = healthButton.localScale;
         Assert.True(play.Until(() => play.State.healthTutorial, 10, "wait 0.1"));
         var tip = play.Do("wait 0.1", "show");
+        Assert.NotEqual(scale, healthButton.localScale);
         Assert.Contains("time scale: 0.1", tip);
         Assert.Contains("StaticText(healthInGameTutorial): You Lose when Tank Health reaches Zero", tip);
         Assert.True(play.Until(() => play.State.shieldTutorial, 8, "wait 0.5"));
         Assert.Contains("Use Shield to Protect Tank", play.Do("wait 0.1", "show"));
         Assert.True(play.Until(() => Time.timeScale == 1, 6));
+        Assert.Equal(scale, healthButton.localScale);
         Assert.False(GameController.instance.standingEnemyNo > 0 && !play.State.spikesTutorial);
         Assert.True(play.Until(() => play.State.spikesTutorial, 90, "wait 0.1"));
         Assert.True(GameController.instance.standingEnemyNo > 0);

@@ -162,4 +162,22 @@ public class RoundTests
         Assert.DoesNotContain("panels:", play.Show());
         Assert.False(play.Player.Quit);
     }
+
+    [Fact]
+    public void Pooled_copies_are_reused_in_turn_and_timed_ones_switch_off()
+    {
+        using var play = new Play();
+        play.StartRound();
+        var pool = ObjectsPooler.instance;
+        var first = pool.InstantiateAndDeactivatePooledObject("ExplosionOuch", Vector3.zero, Quaternion.identity, 1);
+        play.Do("wait 0.5");
+        Assert.True(first.activeSelf);
+        play.Do("wait 0.6");
+        Assert.False(first.activeSelf);
+        var copies = Enumerable.Range(0, 8).Select(i => pool.InstantiatePooledObject("ExplosionOuch", new Vector3(i, 1, 0), Quaternion.identity)).ToList();
+        Assert.Equal(8, copies.Distinct().Count());
+        Assert.Same(first, copies[7]);
+        Assert.Equal(new Vector3(7, 1, 0), first.transform.position);
+        Assert.Same(copies[0], pool.InstantiatePooledObject("ExplosionOuch", Vector3.zero, Quaternion.identity));
+    }
 }

@@ -135,7 +135,7 @@ public sealed class Scene
         // Manager objects first: their creation order is the order they wake in.
         var cam = Go("Main Camera", null);
         var listener = cam.AddComponent<AudioListener>();
-        var save = Add<SaveManager>("SaveManager", null);
+        Add<SaveManager>("SaveManager", null);
         var audio = Add<AudioManager>("AudioManager", null);
         var loc = Add<Localization>("Localization", null);
         var tips = Add<Tips>("Tips", null);

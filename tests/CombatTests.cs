@@ -30,7 +30,7 @@ public class CombatTests
     {
         using (var play = Play.AtZeroHealth())
         {
-            Assert.True(play.Until(() => TankHealth.instance.isDead, 6, "wait 0.5"));
+            Assert.True(play.Until(() => TankHealth.instance.isDead, 24, "wait 0.5"));
             Assert.StartsWith("screen: gameover", play.Show());
         }
         using (var play = Play.AtZeroHealth())
@@ -71,7 +71,7 @@ public class CombatTests
         play.Levels(8);
         play.State.health = 1000;
         play.StartRound();
-        Assert.True(play.Until(() => GameController.instance.standingEnemyNo > 0, 120));
+        Assert.True(play.Until(() => GameController.instance.standingEnemyNo > 0, 480));
         int stacked = GameController.instance.standingEnemyNo;
         var stack = GameController.instance.standingEnemiesParent.Cast<Transform>().ToList();
         var spiked = play.Do("click TankManager.OnSpikes", "show");
@@ -86,7 +86,7 @@ public class CombatTests
         Assert.True(TankManager.instance.shields[0].activeSelf);
         TankHealth.instance.TakeDamage(10);
         Assert.Equal(health, TankHealth.instance.currentHealth);
-        Assert.True(play.Until(() => !TankManager.instance.isShielded, 15));
+        Assert.True(play.Until(() => !TankManager.instance.isShielded, 60));
         Assert.False(TankManager.instance.shields[0].activeSelf);
     }
 
@@ -102,17 +102,17 @@ public class CombatTests
         ObjectsPooler.instance.InstantiatePooledObject("ParaEnemyShooter", new Vector3(0, 50, 0), Quaternion.identity);
         var healthButton = InGameTutorialManager.instance.healthPulsator.transform;
         var scale = healthButton.localScale;
-        Assert.True(play.Until(() => play.State.healthTutorial, 10, "wait 0.1"));
+        Assert.True(play.Until(() => play.State.healthTutorial, 40, "wait 0.1"));
         var tip = play.Do("wait 0.1", "show");
         Assert.NotEqual(scale, healthButton.localScale);
         Assert.Contains("time scale: 0.1", tip);
         Assert.Contains("StaticText(healthInGameTutorial): You Lose when Tank Health reaches Zero", tip);
-        Assert.True(play.Until(() => play.State.shieldTutorial, 8, "wait 0.5"));
+        Assert.True(play.Until(() => play.State.shieldTutorial, 32, "wait 0.5"));
         Assert.Contains("Use Shield to Protect Tank", play.Do("wait 0.1", "show"));
-        Assert.True(play.Until(() => Time.timeScale == 1, 6));
+        Assert.True(play.Until(() => Time.timeScale == 1, 24));
         Assert.Equal(scale, healthButton.localScale);
         Assert.False(GameController.instance.standingEnemyNo > 0 && !play.State.spikesTutorial);
-        Assert.True(play.Until(() => play.State.spikesTutorial, 90, "wait 0.1"));
+        Assert.True(play.Until(() => play.State.spikesTutorial, 360, "wait 0.1"));
         Assert.True(GameController.instance.standingEnemyNo > 0);
     }
 
@@ -124,8 +124,8 @@ public class CombatTests
         play.StartRound();
         TankHealth.instance.currentHealth = 20;
         var crate = ObjectsPooler.instance.InstantiatePooledObject("Crate", new Vector3(0, 40, 0), Quaternion.identity);
-        Assert.True(play.Until(() => crate.GetComponent<CratePara>().isCrateShot || crate.GetComponent<CratePara>().isParashuteShot, 20, "tap"));
-        Assert.True(play.Until(() => TankHealth.instance.currentHealth == 30, 20, "wait 0.1"));
+        Assert.True(play.Until(() => crate.GetComponent<CratePara>().isCrateShot || crate.GetComponent<CratePara>().isParashuteShot, 80, "tap"));
+        Assert.True(play.Until(() => TankHealth.instance.currentHealth == 30, 80, "wait 0.1"));
     }
 
     [Fact]
@@ -133,7 +133,7 @@ public class CombatTests
     {
         using var play = new Play();
         play.StartRound();
-        Assert.True(play.Until(() => Play.Count("LandedParaEnemy") > 0, 60, "wait 0.1"));
+        Assert.True(play.Until(() => Play.Count("LandedParaEnemy") > 0, 240, "wait 0.1"));
         TankHealth.instance.OnDead();
         var after = play.Do("wait 0.1", "show");
         Assert.Equal(0, Play.Count("LandedParaEnemy"));

@@ -9,7 +9,7 @@ public class GameOverTests
     {
         var play = new Play();
         play.StartRound();
-        Assert.True(play.Until(() => InGameObjectives.instance.gameWin, 90, "tap"));
+        Assert.True(play.Until(() => InGameObjectives.instance.gameWin, 360, "tap"));
         play.Do("wait 2");
         return play;
     }
@@ -70,7 +70,7 @@ public class GameOverTests
         for (int i = 0; i < 40; i++)
             play.Do("tap", "wait 0.15");
         Assert.True(GameController.instance.score > 0);
-        Assert.True(play.Until(() => TankHealth.instance.isDead, 120));
+        Assert.True(play.Until(() => TankHealth.instance.isDead, 480));
         int score = GameController.instance.score;
         var over = play.Do("wait 2", "show");
         Assert.StartsWith("screen: gameover", over);

@@ -65,7 +65,7 @@ public sealed class Play : IDisposable
         play.StartRound();
         EnemySpawn.instance.planeSpawnPercent = 99;
         EnemySpawn.instance.planeSpawned = false;
-        Xunit.Assert.True(play.Until(() => TankHealth.instance.currentHealth <= 0, 30));
+        Xunit.Assert.True(play.Until(() => TankHealth.instance.currentHealth <= 0, 120));
         return play;
     }
 
@@ -76,10 +76,10 @@ public sealed class Play : IDisposable
             Do("key I");
     }
 
-    /// <summary>Runs the command (default: half a second) until the condition holds.</summary>
-    public bool Until(Func<bool> condition, float seconds = 90, string command = "wait 0.5")
+    /// <summary>Runs the command (default: half a second) until the condition holds, at most so many tries.</summary>
+    public bool Until(Func<bool> condition, int tries, string command = "wait 0.5")
     {
-        for (float t = 0; t < seconds && !condition(); t += 0.25f)
+        for (int i = 0; i < tries && !condition(); i++)
             Do(command);
         return condition();
     }

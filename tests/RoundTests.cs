@@ -65,7 +65,7 @@ public class RoundTests
         Assert.Equal(1, Play.Count("Bullet"));
         Assert.Contains("sounds: tankShootSound", play.Show());
         string seen = "";
-        Assert.True(play.Until(() => (seen += play.Show()).Contains("GameController.comboText: 2x"), 60, "tap"));
+        Assert.True(play.Until(() => (seen += play.Show()).Contains("GameController.comboText: 2x"), 240, "tap"));
         Assert.True(GameController.instance.paratroopersKilled + GameController.instance.helicoptorShot >= 2);
         Assert.Contains("GameController.ingameScoreText: " + GameController.instance.score, play.Show());
     }
@@ -76,11 +76,11 @@ public class RoundTests
         using var play = new Play();
         play.StartRound();
         Assert.Contains("EnemySpawn.waveText: WAVE 1", play.Show());
-        Assert.True(play.Until(() => Play.Count("ParaEnemy") > 0, 30));
+        Assert.True(play.Until(() => Play.Count("ParaEnemy") > 0, 120));
         var trooper = StandIn.SceneObjects.First(g => g.activeInHierarchy && g.name.StartsWith("ParaEnemy"));
         Assert.InRange(trooper.transform.position.x, -10f, 10f);
         Assert.Contains("EnemyHeli", play.Show());
-        Assert.True(play.Until(() => EnemySpawn.instance.waveNumber == 2, 120, "wait 1"));
+        Assert.True(play.Until(() => EnemySpawn.instance.waveNumber == 2, 480, "wait 1"));
     }
 
     [Theory]
@@ -107,12 +107,12 @@ public class RoundTests
         // The hovercraft's turn comes at once rather than after its random delay and roll.
         EnemySpawn.instance.hoverSpawnPercent = 99;
         EnemySpawn.instance.hoverSpawned = false;
-        Assert.True(play.Until(() => Play.Count("EnemyHoverCraft") > 0, 15, "wait 0.5"));
+        Assert.True(play.Until(() => Play.Count("EnemyHoverCraft") > 0, 60, "wait 0.5"));
         var hover = StandIn.SceneObjects.First(g => g.activeInHierarchy && g.name.StartsWith("EnemyHoverCraft"));
-        Assert.True(play.Until(() => Play.Count("ParaEnemy") > 0, 10, "wait 0.2"));
+        Assert.True(play.Until(() => Play.Count("ParaEnemy") > 0, 40, "wait 0.2"));
         for (int i = 0; i < 20; i++)
             hover.GetComponent<EnemyHover>().TakeDamage(1);
-        Assert.True(play.Until(() => GameController.instance.hoverDestroyed == 1, 10, "wait 0.5"));
+        Assert.True(play.Until(() => GameController.instance.hoverDestroyed == 1, 40, "wait 0.5"));
         Assert.False(EnemySpawn.instance.hoverInGame);
     }
 
@@ -121,10 +121,10 @@ public class RoundTests
     {
         using var play = new Play();
         play.StartRound();
-        Assert.True(play.Until(() => Play.Count("LandedParaEnemy") > 0, 60));
-        Assert.True(play.Until(() => GameController.instance.standingEnemyNo == 1, 20, "wait 0.1"));
+        Assert.True(play.Until(() => Play.Count("LandedParaEnemy") > 0, 240));
+        Assert.True(play.Until(() => GameController.instance.standingEnemyNo == 1, 80, "wait 0.1"));
         Assert.Contains("StandingParaEnemy (-12, 2)", play.Show());
-        Assert.True(play.Until(() => TankHealth.instance.isDead, 90));
+        Assert.True(play.Until(() => TankHealth.instance.isDead, 360));
         Assert.Equal(3, Play.Count("StandingParaEnemy"));
         Assert.StartsWith("screen: gameover", play.Do("wait 2", "show"));
     }

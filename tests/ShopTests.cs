@@ -123,7 +123,7 @@ public class ShopTests
         using var play = new Play();
         Assert.Contains("Leaderboard: no scores", play.Do("click MenuManager.OnClickLeaderboard"));
         play.StartRound();
-        play.Until(() => GameController.instance.score > 0, 60, "tap");
+        play.Until(() => GameController.instance.score > 0, 240, "tap");
         int score = GameController.instance.score;
         TankHealth.instance.OnDead();
         play.Do("wait 2", "click GameOver.OnClickHome");

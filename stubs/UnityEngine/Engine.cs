@@ -101,7 +101,7 @@ namespace UnityEngine
         internal static void Refresh(GameObject g)
         {
             if (g.destroyed) return;
-            foreach (var c in g.components.ToArray()) if (c is MonoBehaviour mb) RefreshBehaviour(mb);
+            RefreshSelf(g);
             foreach (var ch in g.transform.children.ToArray()) Refresh(ch.gameObject);
         }
 

@@ -231,7 +231,7 @@ public sealed class Scene
         BuildGameOver(overScreen.transform, over, game, inObj, values);
 
         // ---- panels over the screens
-        var healthPanel = Panel("BulletsHealth.healthPanel", canvas);
+        var healthPanel = Panel("BulletsHealth.healthPanel", inGameScreen.transform);
         health.healthPanel = healthPanel;
         Labels(healthPanel.transform, StaticTextKey.extraLife, StaticTextKey.watchAd);
         health.healthInfoText = Txt("BulletsHealth.healthInfoText", healthPanel.transform);

@@ -247,10 +247,7 @@ public class GameController : MonoBehaviour
         paraEnemyShot += value;
         paratroopersKilled += value;
         paraEnemyUsingSpikes += value;
-        // The score grows by the running spike total times this batch, not by a fixed point value.
-        // With 2 spiked earlier and 3 now, paraEnemyUsingSpikes becomes 5 and 15 points are added,
-        // while the popup shows paraEnemyShotSP.
-        score += paraEnemyUsingSpikes * value;
+        score += paraEnemyShotSP * value;
         StartCoroutine (DisplayScorePlusText (paraEnemyShotSP));
         UpdateText ();
     }

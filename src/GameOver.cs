@@ -70,6 +70,7 @@ public class GameOver : MonoBehaviour
         // Marking the tank dead stops the timer and blocks any further score changes from
         // GameController.
         TankHealth.instance.isDead = true;
+        StopAllCoroutines ();
         Time.timeScale = 1f;
         pauseButton.SetActive (false);
         objPanel.SetActive (true);
@@ -77,6 +78,7 @@ public class GameOver : MonoBehaviour
         mainTitleText.text = Localization.objectives;
         BonusCoins ();
         UIManager.instance.GameOverScreen ();
+        Leaderboard.instance.ReportScore (SaveManager.Instance.state.careerHighscore);
     }
 
     //On Game Over

@@ -30,14 +30,26 @@ public class CombatTests
     {
         using (var play = Play.AtZeroHealth())
         {
+            GameController.instance.score = 60;
             Assert.True(play.Until(() => TankHealth.instance.isDead, 24, "wait 0.5"));
             Assert.StartsWith("screen: gameover", play.Show());
+            BonusAddedOnceAndPanelGone(play);
         }
         using (var play = Play.AtZeroHealth())
         {
+            GameController.instance.score = 60;
             Assert.StartsWith("screen: gameover", play.Do("click BulletsHealth.OnClickQuit", "show"));
             Assert.True(TankHealth.instance.isDead);
+            BonusAddedOnceAndPanelGone(play);
         }
+    }
+
+    static void BonusAddedOnceAndPanelGone(Play play)
+    {
+        var over = play.Do("wait 2", "show");
+        Assert.Equal(10, play.State.coins);
+        Assert.Contains("GameOver.bonusCoinsText: 10", over);
+        Assert.DoesNotContain("BulletsHealth", over);
     }
 
     [Fact]
@@ -74,8 +86,10 @@ public class CombatTests
         Assert.True(play.Until(() => GameController.instance.standingEnemyNo > 0, 480));
         int stacked = GameController.instance.standingEnemyNo;
         var stack = GameController.instance.standingEnemiesParent.Cast<Transform>().ToList();
+        int score = GameController.instance.score;
         var spiked = play.Do("click TankManager.OnSpikes", "show");
         Assert.All(stack, enemy => Assert.True(enemy == null));
+        Assert.Equal(score + stacked * GameController.instance.paraEnemyShotSP, GameController.instance.score);
         Assert.Equal(stacked, GameController.instance.paraEnemyUsingSpikes);
         Assert.Contains("TankManager.spikesCountText: 4", spiked);
         Assert.Equal(4, play.State.spikesCount);

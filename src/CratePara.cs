@@ -78,11 +78,11 @@ public class CratePara : MonoBehaviour
     }
     /// <summary>
     /// A crate that lands still under its parachute gives no gift; only one whose parachute was
-    /// shot away pays out on landing.
+    /// shot away, and that was not shot itself, pays out on landing.
     /// </summary>
     public void Landed()
     {
-        if (isParashuteShot)
+        if (isParashuteShot && !isCrateShot)
         {
             SelectGift();
             ObjectsPooler.instance.InstantiateAndDeactivatePooledObject("CartoonCrate", giftGo.transform.position, Quaternion.identity, 1);

@@ -215,10 +215,10 @@ public class GameController : MonoBehaviour
             return;
         }
         paraEnemyBulletShot++;
-        UpdateText ();
         // Bullet-on-bullet hits count toward accuracy but do not extend the hit streak or add
         // score.
         bulletsHit++;
+        UpdateText ();
     }
 
     public void AddParashuteShot ()

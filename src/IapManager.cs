@@ -92,6 +92,7 @@ public class IapManager : MonoBehaviour
 
         noadsPriceText.text = noadsPrice;
 
+        StopAllCoroutines();
         CloseContactingPopup();
     }
 

@@ -148,9 +148,9 @@ public class InGameObjectives : MonoBehaviour
             gameOverObjectivesText[i].text = string.Empty;
         }
         // `level` is 1-based into `objectives`; entry level - 1 holds this level's targets. A
-        // level equal to the array length is free play: no rows are shown and the game-over title
-        // keeps its loss sprite.
-        if (objectives.Length == level)
+        // level equal to the array length, or past it, is free play: no rows are shown and the
+        // game-over title keeps its loss sprite.
+        if (objectives.Length <= level)
         {
             pauseObjectiveText.text = gameOverObjectiveText.text = Localization.freePlay;
             pausePanelTitleText.text = Localization.paused;
@@ -311,13 +311,13 @@ public class InGameObjectives : MonoBehaviour
     }
 
     /// <summary>
-    /// Called every frame from Update. It stops in free play, when level is 0 (which has no
-    /// objectives entry), after the tank dies, and after the win. In those cases the panels keep
-    /// their last text.
+    /// Called every frame from Update. It stops before the objectives are loaded, in free play,
+    /// when level is 0 (which has no objectives entry), after the tank dies, and after the win. In
+    /// those cases the panels keep their last text.
     /// </summary>
     public void CheckMission()
     {
-        if (objectives.Length == level || level == 0 || TankHealth.instance.isDead || gameWin)
+        if (objectives == null || objectives.Length <= level || level == 0 || TankHealth.instance.isDead || gameWin)
         {
             return;
         }

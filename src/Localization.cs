@@ -631,7 +631,7 @@ public class Localization : MonoBehaviour {
         shield = "盾牌";
         time = "用时";
         score = "得分";
-        wave = "招手";
+        wave = "波次";
         parafoxers = "狐狸伞兵";
         helicopters = "直升机";
         spikesKill = "尖刺击杀";
@@ -699,7 +699,7 @@ public class Localization : MonoBehaviour {
         newtank = "新坦克";
         removeAllAds = "去除所有广告";
         restore = "恢复";
-        combo = "套餐";
+        combo = "连击";
         tapToShoot = "轻击射击";
         shootTheParafoxersBeforeTheyLand = "在狐狸着陆之前射击它们";
         platformHeight = "平台高度";
@@ -800,7 +800,7 @@ public class Localization : MonoBehaviour {
         bonusCoins = "БОНУСНЫЕ МОНЕТЫ";
         useSpikesPowerupToDestroyTheParafoxersWhoTryClimbingUpToYourPlatform = "Используйте улучшение для шипов, чтобы уничтожить Паралисов, которые взбираются на вашу платформу";
         useShieldToSafeguardYourTankFromIncomingFire = "Используйте щит, чтобы защитить свой танк от огня";
-        buyYourselfANewTankWithHigherFirerateAndMoreHealth = "BКупите новый танк с увеличенной жизнью и высокой  скорострельностью ";
+        buyYourselfANewTankWithHigherFirerateAndMoreHealth = "Купите новый танк с увеличенной жизнью и высокой  скорострельностью ";
         upgradeYourTankToIncreaseItsFirerateAndOverallHealth = "Улучшите свой танк, чтобы увеличить его скорострельность и запас здоровья";
         bewareOfTheseFighterJetsWhoWillTryToDestryYou = "Остерегайтесь этих истребителей, которые сбрасывают бомбы на вас!";
         increaseTheHeightOfYourTankPlatform = "Увеличьте высоту платформы своего танка";

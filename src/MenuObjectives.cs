@@ -44,9 +44,9 @@ public class MenuObjectives : MonoBehaviour
             objectivesGo[i].SetActive(false);
             objectivesText[i].text = string.Empty;
         }
-        // playerLevel is 1-based; when it equals the number of objective sets, every level is done
+        // playerLevel is 1-based; once it reaches the number of objective sets, every level is done
         // and free play is shown with no rows.
-        if (objectives.Length == level)
+        if (objectives.Length <= level)
         {
             objectiveText.text = Localization.freePlay;
             pregameTitleText.text = Localization.freePlay;

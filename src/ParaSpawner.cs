@@ -62,9 +62,8 @@ public class ParaSpawner : MonoBehaviour
 		paraEnemyMachineGunPercent = 10f;
 		paraEnemyNinjaLowAltPercent = 5f;
 
-		// paraCount2SpawnPercent is not reset, so it grows by half the player level on every
-		// enable. At level 10 it gains 5 each time: 5, 10, 15 and so on.
-		paraCount2SpawnPercent = paraCount2SpawnPercent + (SaveManager.Instance.state.playerLevel * 0.5f);
+		// paraCount2SpawnPercent starts at 5 and rises by half the player level; at level 10 it is 10.
+		paraCount2SpawnPercent = 5f + (SaveManager.Instance.state.playerLevel * 0.5f);
 
 		// A second paratrooper is possible only after paraCount2SpawnTime seconds of game time.
 		// Before that, exactly one is dropped.

@@ -121,6 +121,7 @@ public class SaveManager : MonoBehaviour {
         {
             PlayerPrefs.DeleteKey("pt");
         }
+        state = new SaveState();
     }
 }
 

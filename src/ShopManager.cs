@@ -375,8 +375,8 @@ public class ShopManager : MonoBehaviour {
     public void OnClickUpgradePlatform() {
         if (SaveManager.Instance.state.coins >= platformLevel.platformLevs[SaveManager.Instance.state.platformLevel+1].cost) {
             SaveManager.Instance.state.coins -= platformLevel.platformLevs[SaveManager.Instance.state.platformLevel+1].cost;
-            // This purchase neither refreshes the panel nor checks the level cap itself; it relies
-            // on the button's visibility and interactable state.
+            // This purchase does not check the level cap itself; it relies on the button's
+            // visibility and interactable state, which UpdateState refreshes.
             SaveManager.Instance.state.platformLevel++;
             SaveManager.Instance.UpdateState();
             AudioManager.instance.purchaseSound.Play();

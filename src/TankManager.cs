@@ -336,8 +336,9 @@ public class TankManager : MonoBehaviour
 	public void OnTankDead()
 	{
 		hitEffect.color = hitColors[0];
-		// This stops the shield timer and the hit fades that are still running.
+		// This stops the shield and spike timers and the hit fades that are still running.
 		StopAllCoroutines();
+		isSpikes = false;
 		OffShield();
 	}
 }

@@ -102,6 +102,12 @@ public class CombatTests
         Assert.Equal(health, TankHealth.instance.currentHealth);
         Assert.True(play.Until(() => !TankManager.instance.isShielded, 60));
         Assert.False(TankManager.instance.shields[0].activeSelf);
+
+        // Spikes stay usable in the next round when the tank dies just after using them.
+        play.Do("click TankManager.OnSpikes");
+        TankHealth.instance.OnDead();
+        play.Do("wait 2", "click GameOver.OnClickRestart", "click PreGameManager.OnClickPreGamePlay", "click TankManager.OnSpikes");
+        Assert.Equal(2, play.State.spikesCount);
     }
 
     [Fact]
@@ -140,6 +146,13 @@ public class CombatTests
         var crate = ObjectsPooler.instance.InstantiatePooledObject("Crate", new Vector3(0, 40, 0), Quaternion.identity);
         Assert.True(play.Until(() => crate.GetComponent<CratePara>().isCrateShot || crate.GetComponent<CratePara>().isParashuteShot, 80, "tap"));
         Assert.True(play.Until(() => TankHealth.instance.currentHealth == 30, 80, "wait 0.1"));
+        // Parachute shot away, then the crate shot: it pays once, not again when it lands.
+        TankHealth.instance.currentHealth = 20;
+        var dropped = ObjectsPooler.instance.InstantiatePooledObject("Crate", new Vector3(0, 40, 0), Quaternion.identity).GetComponent<CratePara>();
+        dropped.ParachuteShot();
+        dropped.CrateShot();
+        play.Do("wait 2.5");
+        Assert.Equal(30, TankHealth.instance.currentHealth);
     }
 
     [Fact]

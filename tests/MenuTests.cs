@@ -73,11 +73,13 @@ public class MenuTests
         Assert.StartsWith("screen: menu", play.Do("click PreGameManager.OnClickBack", "show"));
     }
 
-    [Fact]
-    public void Past_the_last_level_is_free_play()
+    [Theory]
+    [InlineData(30)]
+    [InlineData(31)]
+    public void Past_the_last_level_is_free_play(int levelsUp)
     {
         using var play = new Play();
-        play.Levels(30);
+        play.Levels(levelsUp);
         var pregame = play.Do("click MenuManager.OnClickMenuPlay", "show");
         Assert.Contains("MenuObjectives.objectiveText: FREE PLAY", pregame);
         Assert.DoesNotContain("MenuObjectives.objectivesText", pregame);

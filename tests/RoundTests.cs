@@ -81,6 +81,9 @@ public class RoundTests
         Assert.InRange(trooper.transform.position.x, -10f, 10f);
         Assert.Contains("EnemyHeli", play.Show());
         Assert.True(play.Until(() => EnemySpawn.instance.waveNumber == 2, 480, "wait 1"));
+        // Helicopters come back from the pool with the chance of a second trooper reset.
+        Assert.All(StandIn.SceneObjects.Select(g => g.GetComponent<ParaSpawner>()).Where(s => s != null && s.name.StartsWith("EnemyHeli")),
+            s => Assert.Equal(5.5f, s.paraCount2SpawnPercent));
     }
 
     [Theory]

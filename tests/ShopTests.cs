@@ -71,6 +71,7 @@ public class ShopTests
         Assert.Contains("IapManager.pack3CoinsText: 10000", shop);
         Assert.Contains("IapManager.noadsPriceText: $2.99", shop);
         Assert.DoesNotContain("PopupManager.infoPopup", shop);
+        Assert.DoesNotContain("PopupManager.infoPopup", play.Do("wait 3", "show"));
         play.Do("click Purchaser.BuyConsumablePack2");
         Assert.Equal(2500, play.State.coins);
         play.Do("click Purchaser.BuyNonConsumable", "click IapManager.OnClose");

@@ -44,9 +44,8 @@ public class CrateSpawner : MonoBehaviour
     }
     public void SpawnCrate()
     {
-        var random = 0;
         // The int overload returns 1–99, so a crateSpawnPercent of 5 gives 5 chances in 99.
-        random = Random.Range(1, 100);
+        var random = Random.Range(1, 100);
 
         if (random <= crateSpawnPercent)
         {
@@ -57,7 +56,7 @@ public class CrateSpawner : MonoBehaviour
                 if (!GameController.instance.canSpawnCrate)
                     return;
 
-                GameObject go = ObjectsPooler.instance.InstantiatePooledObject("Crate", transform.position, Quaternion.identity);
+                ObjectsPooler.instance.InstantiatePooledObject("Crate", transform.position, Quaternion.identity);
                 GameController.instance.ReEnableCrateSpawn();
             }
         }

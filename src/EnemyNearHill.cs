@@ -43,8 +43,7 @@ public class EnemyNearHill : MonoBehaviour {
 
     public void OnHit()
     {
-        GameObject go;
-        go = Instantiate(ragdoll, transform.position, Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(ragdoll, transform.position, Quaternion.identity);
 
         ObjectsPooler.instance.InstantiateAndDeactivatePooledObject("ExplosionOuch", transform.position, Quaternion.identity, 1.0f);
 

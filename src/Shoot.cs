@@ -87,7 +87,7 @@ public class Shoot : MonoBehaviour
         TankManager.instance.bulletsRemainingText.text = bulletsRemaining.ToString();
         // The fill is scaled by 0.75 because the gauge uses three quarters of a circle; 250 of
         // 1000 left gives 0.1875.
-        TankManager.instance.bulletsFillImage.fillAmount = ((float)bulletsRemaining / (float)maxBullets) * 0.75f;
+        TankManager.instance.bulletsFillImage.fillAmount = ((float)bulletsRemaining / maxBullets) * 0.75f;
     }
 
 }

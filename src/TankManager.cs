@@ -220,8 +220,8 @@ public class TankManager : MonoBehaviour
 		spikesCountText.text = spikeCount.ToString();
 
 		// A maxShieldCount or maxSpikeCount of zero would give a NaN fill.
-		shieldCountFillImage.fillAmount = ((float)shieldCount /(float) maxShieldCount) * 0.75f;
-		spikesCountFillImage.fillAmount = ((float)spikeCount /(float) maxSpikeCount) * 0.75f;
+		shieldCountFillImage.fillAmount = ((float)shieldCount / maxShieldCount) * 0.75f;
+		spikesCountFillImage.fillAmount = ((float)spikeCount / maxSpikeCount) * 0.75f;
 
 		// An empty stock dims both the count and the button images to 40% alpha, keeping their
 		// RGB.

@@ -40,7 +40,7 @@ public class EnemyHover : MonoBehaviour {
 
         destroyed = false;
 
-        StartCoroutine(StartSpawningParatrooopers());
+        StartCoroutine(StartSpawningParatroopers());
     }
 
 
@@ -65,7 +65,7 @@ public class EnemyHover : MonoBehaviour {
 
 
 
-    IEnumerator StartSpawningParatrooopers()
+    IEnumerator StartSpawningParatroopers()
     {
         yield return new WaitForSeconds(3f);
         StartCoroutine(SpawnParatroopers());

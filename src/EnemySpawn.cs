@@ -141,8 +141,8 @@ public class EnemySpawn : MonoBehaviour
                 {
                     int rand = Random.Range(0, sp.Length);
                     GameObject g = ObjectsPooler.instance.InstantiatePooledObject("EnemyHeli", sp[rand].transform.position, sp[rand].transform.rotation);
-                    // The heli is told which spawn point it came from; this index is likely passed
-                    // on to ParaEnemy.heliSpawnPt, where it sets when chutes open.
+                    // The heli is told which spawn point it came from; its ParaSpawner passes this
+                    // index on to ParaEnemy.heliSpawnPt, where it sets when chutes open.
                     g.GetComponent<ParaSpawner>().spawnPt = rand;
                 }
 

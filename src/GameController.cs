@@ -54,7 +54,7 @@ public class GameController : MonoBehaviour
     //CrateSpawn
     [Header ("CrateSpawn")]
     public bool canSpawnCrate;
-    private IEnumerator coroutine;
+    private IEnumerator scoreCoroutine;
     private IEnumerator comboCoroutine;
     //To check how many times gameobject is enabled
     public int gameCount;
@@ -456,30 +456,30 @@ public class GameController : MonoBehaviour
     {
         // Only one fade runs at a time; a new popup cancels the old fade so it cannot hide the
         // fresh text early.
-        if (coroutine != null)
+        if (scoreCoroutine != null)
         {
-            StopCoroutine (coroutine);
+            StopCoroutine (scoreCoroutine);
         }
         scorePlusText.color = Color.gray;
         scorePlusText.text = "+" + value.ToString ();
         // The popup stays fully visible for 0.1 s, then DisplayScoreTextFade waits another 1.2 s
         // before its 1 s fade.
         yield return new WaitForSeconds (0.1f);
-        coroutine = DisplayScoreTextFade ();
-        StartCoroutine (coroutine);
+        scoreCoroutine = DisplayScoreTextFade ();
+        StartCoroutine (scoreCoroutine);
     }
 
     IEnumerator DisplayScoreMinusText (int value)
     {
-        if (coroutine != null)
+        if (scoreCoroutine != null)
         {
-            StopCoroutine (coroutine);
+            StopCoroutine (scoreCoroutine);
         }
         scorePlusText.color = Color.gray;
         scorePlusText.text = "-" + value.ToString ();
         yield return new WaitForSeconds (0.1f);
-        coroutine = DisplayScoreTextFade ();
-        StartCoroutine (coroutine);
+        scoreCoroutine = DisplayScoreTextFade ();
+        StartCoroutine (scoreCoroutine);
     }
 
     IEnumerator DisplayScoreTextFade ()

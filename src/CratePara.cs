@@ -121,7 +121,7 @@ public class CratePara : MonoBehaviour
         {
             case 1:
                 TankManager.instance.OnBullets();
-                giftText.text = "+10";
+                giftText.text = "+"+bullets;
                 break;
             case 2:
                 TankManager.instance.OnHealth();
